@@ -43,7 +43,7 @@ public class RACustomEvents
 
     public static void aircraftBought(int aircraft_id, string aircraft_name)
     {
-        UnityEngine.Analytics.Analytics.CustomEvent("moneySpent", new System.Collections.Generic.Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("aircraft", new System.Collections.Generic.Dictionary<string, object>
         {
             { "aircraft_id", aircraft_id },
             { "aircraft_name", aircraft_name },
