@@ -42,7 +42,11 @@ public class ConsolePlayer {
 			break;
 		case "toggle":
 			Toggle toggle = find<Toggle>(argument);
-			toggle.isOn = !toggle.isOn;
+			if (toggle) {
+				toggle.isOn = !toggle.isOn;
+			} else {
+				Console.WriteLine("There is no toggle " + argument + ".");
+			}
 			break;
 		case "tilt":
 			SceneHost.tilt = new Vector3(float.Parse(argument, CultureInfo.InvariantCulture), 0);

@@ -31,7 +31,7 @@ public static class GameScene {
 			aircraft("Big Boy", 500, 1.5f, 150, 3f, 1f)
 		};
 
-		add<ScreenResolution>(obj("ScreenResolution", null), "width", 1080, "height", 1920);
+		add<ScreenResolution>(obj("ScreenResolution", null), "width", 720, "height", 1280);
 		GameObject cam = obj("Main Camera", null);
 		cam.tag = "MainCamera";
 		add<Camera>(cam, "orthographicSize", 5f);
@@ -61,9 +61,11 @@ public static class GameScene {
 			add<BoxCollider2D>(item);
 			add<CollectableCoin>(item, "soundCollect", clip("coin"));
 		}
-		GameObject enemy = obj("Enemy", background.transform, 3, 4);
-		enemy.tag = "Enemy";
-		add<BoxCollider2D>(enemy);
+		foreach (Vector3 place in new[] { new Vector3(3, 4), new Vector3(-3, 14) }) {
+			GameObject enemy = obj("Enemy", background.transform, place.x, place.y);
+			enemy.tag = "Enemy";
+			add<BoxCollider2D>(enemy);
+		}
 		add<BackgroundMovement>(obj("Clouds", null), "ySpeed", -0.5f);
 
 		Transform canvas = obj("Canvas", null).transform;

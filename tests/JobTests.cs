@@ -80,6 +80,12 @@ public class JobTests : GameTest {
 		Assert.Equal(4 + 2, money());
 		Assert.Contains("(analytics score: score=250)", shown);
 		Assert.Contains("(Play Games: score 250 sent to YOUR_LEADERBOARD_ID)", shown);
+		Transform clouds = Object.FindObjectOfType<BackgroundMovement>().transform;
+		float stoppedAt = clouds.position.y;
+		run("wait 1");
+		Assert.Equal(stoppedAt, clouds.position.y);
+		run("click Play");
+		Assert.Equal(0, clouds.position.y, 0.1f);
 	}
 
 	[Fact]
@@ -87,7 +93,7 @@ public class JobTests : GameTest {
 		startWith(0);
 		string shown = run("click Play", "wait 3.1", "tilt 3", "wait 1", "screen");
 		Assert.Null(aircraft());
-		Assert.Single(Object.FindObjectsOfType<BoxCollider2D>(), c => c.tag == "Enemy");
+		Assert.Equal(3, System.Array.FindAll(Object.FindObjectsOfType<BoxCollider2D>(), c => c.tag == "Enemy").Length);
 		Assert.NotNull(Object.FindObjectOfType<Explosion>());
 		Assert.Equal("CamShake", Camera.main.GetComponent<Animator>().state);
 		Assert.Contains("(the device vibrates)", shown);
@@ -181,11 +187,13 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void shopAdPaysAPercentage() {
-		startWith(55);
+		startWith(95);
 		string shown = run("click Shop", "click Next", "click AdOffer", "screen");
-		Assert.Equal(61, money());
-		Assert.Contains("Message: Thank you for watching this short ad!\n\n+6 coins", shown);
+		Assert.Equal(105, money());
+		Assert.Contains("Message: Thank you for watching this short ad!\n\n+10 coins", shown);
 		Assert.Contains("Icon: coin", shown);
+		Assert.Contains("Price: 100 coins #00FF00FF", shown);
+		Assert.DoesNotContain("Watch an ad", shown);
 	}
 
 	[Fact]
@@ -295,7 +303,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void backgroundFitsTheScreen() {
 		start();
-		Assert.Equal(1080, Screen.width);
+		Assert.Equal(720, Screen.width);
 		Vector3 scale = Object.FindObjectOfType<FitToScreenSize>().transform.localScale;
 		Assert.Equal(10f / 1920 * 1080 / 2, scale.x, 0.001f);
 		Assert.Equal(4, scale.y);
