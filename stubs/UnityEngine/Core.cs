@@ -32,8 +32,8 @@ namespace UnityEngine {
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		}
 
-		public static Vector3 operator *(Vector3 a, float d) {
-			return new Vector3(a.x * d, a.y * d, a.z * d);
+		public static Vector3 operator -(Vector3 a, Vector3 b) {
+			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 	}
 
@@ -115,9 +115,7 @@ namespace UnityEngine {
 	public enum TouchPhase {
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch {
@@ -155,7 +153,6 @@ namespace UnityEngine {
 
 	public enum NetworkReachability {
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 

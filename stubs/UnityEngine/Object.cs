@@ -225,7 +225,7 @@ namespace UnityEngine {
 
 		public Vector3 position {
 			get { return parent == null ? localPosition : parent.position + localPosition; }
-			set { localPosition = parent == null ? value : value + parent.position * -1; }
+			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
 		public Transform GetChild(int index) {
