@@ -253,10 +253,10 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void achievementsForMoneyAndFuelStreak() {
-		PlayerPrefs.SetInt("moneyAltogether", 4950);
+		PlayerPrefs.SetInt("moneyAltogether", 4850);
 		start();
 		Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID_MONEY", run("key F1"));
-		Assert.Contains("achievement YOUR_ACHIEVEMENT_ID_MONEY", run("key F2"));
+		Assert.Contains("achievement YOUR_ACHIEVEMENT_ID_MONEY", run("key F1"));
 		FlagManager flags = FlagManager.Instance();
 		flags.increaseFlag("shotFuelInARow");
 		flags.increaseFlag("shotFuelInARow");

@@ -32,9 +32,9 @@ public class MoneyManager : MonoBehaviour {
 		PlayerPrefs.SetInt("moneyAltogether", allMoney + amount);
 		RACustomEvents.moneyChanged(amount);
 
-		// Checks the total from before this change, and reports again on every later change once
-		// it is at or above 5000.
-		if (allMoney >= 5000 && Social.localUser.authenticated) {
+		// Checks the total after this change, so the change that reaches 5000 reports, and every
+		// later change at or above 5000 reports again.
+		if (allMoney + amount >= 5000 && Social.localUser.authenticated) {
 			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_MONEY", 100, success => { });
 		}
 	}

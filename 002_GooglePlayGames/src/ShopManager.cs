@@ -312,8 +312,8 @@ public class ShopManager : MonoBehaviour {
 			float oldMS = ac.GetComponent<PlayerTiltController> ().getManeuveringSpeed ();
 			float newMS = PlayerPrefs.GetFloat (ac.getName () + "_maneuverSpeed", oldMS);
 			// The exponent is the upgrade count so far plus one; e.g. base 3 after two upgrades
-			// costs 3^3 = 27 coins.
-			price = (int)Mathf.Pow (maneuveringSpeedPrice, (newMS - oldMS) / maneuveringSpeedUpgrade + 1);
+			// costs 3^3 = 27 coins. The count is rounded, as stored float steps drift slightly.
+			price = (int)Mathf.Pow (maneuveringSpeedPrice, Mathf.Round ((newMS - oldMS) / maneuveringSpeedUpgrade) + 1);
 			break;
 		case "max fuel capacity":
 			int oldMF = ac.GetComponent<FuelControl> ().getMaxFuel ();
@@ -326,12 +326,12 @@ public class ShopManager : MonoBehaviour {
 			float newFC = PlayerPrefs.GetFloat (ac.getName () + "_fuelConsumption", oldFC);
 			// Consumption upgrades lower the value, so the difference is taken the other way round
 			// to keep the count positive.
-			price = (int)Mathf.Pow (fuelConsumptionPrice, (oldFC - newFC) / fuelConsumptionUpgrade + 1);
+			price = (int)Mathf.Pow (fuelConsumptionPrice, Mathf.Round ((oldFC - newFC) / fuelConsumptionUpgrade) + 1);
 			break;
 		case "rate of fire":
 			float oldROF = ac.GetComponent<WeaponSystem> ().getRateOfFire ();
 			float newROF = PlayerPrefs.GetFloat (ac.getName () + "_rateOfFire", oldROF);
-			price = (int)Mathf.Pow (rateOfFirePrice, (newROF - oldROF) / rateOfFireUpgrade + 1);
+			price = (int)Mathf.Pow (rateOfFirePrice, Mathf.Round ((newROF - oldROF) / rateOfFireUpgrade) + 1);
 			break;
 		// An unknown property leaves price at 0, and Upgrade then does nothing because
 		// getCanUpgrade returns false.
@@ -397,9 +397,9 @@ public class ShopManager : MonoBehaviour {
 		case "maneuvering speed":
 			float old1 = ac.GetComponent<PlayerTiltController>().getManeuveringSpeed();
 			float new1 = PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", old1);
-			// Float comparison: the cap is reached after maxUpgrades steps, e.g. 5 steps of 0.5
-			// from 2 stop at 4.5.
-			return new1 < old1 + maxUpgrades * maneuveringSpeedUpgrade;
+			// The stored steps are counted, rounded as float steps drift slightly: the cap is reached
+			// after maxUpgrades steps, e.g. 5 steps of 0.5 from 2 stop at 4.5.
+			return Mathf.Round((new1 - old1) / maneuveringSpeedUpgrade) < maxUpgrades;
 		case "max fuel capacity":
 			int old2 = ac.GetComponent<FuelControl>().getMaxFuel();
 			int new2 = PlayerPrefs.GetInt(ac.getName() + "_maxFuel", old2);
@@ -407,12 +407,12 @@ public class ShopManager : MonoBehaviour {
 		case "fuel consumption":
 			float old3 = ac.GetComponent<FuelControl>().getFuelConsumption();
 			float new3 = PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", old3);
-			// Consumption goes down, so the cap is a lower bound here.
-			return new3 > old3 - maxUpgrades * fuelConsumptionUpgrade;
+			// Consumption goes down, so the steps are counted the other way round here.
+			return Mathf.Round((old3 - new3) / fuelConsumptionUpgrade) < maxUpgrades;
 		case "rate of fire":
 			float old4 = ac.GetComponent<WeaponSystem>().getRateOfFire();
 			float new4 = PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", old4);
-			return new4 < old4 + maxUpgrades * rateOfFireUpgrade;
+			return Mathf.Round((new4 - old4) / rateOfFireUpgrade) < maxUpgrades;
 		default:
 			return false;
 		}

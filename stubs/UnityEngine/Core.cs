@@ -83,6 +83,10 @@ namespace UnityEngine {
 		public static float Pow(float f, float p) {
 			return (float)Math.Pow(f, p);
 		}
+
+		public static float Round(float f) {
+			return (float)Math.Round(f);
+		}
 	}
 
 	/// <summary>Only the alias in GameManager.2.cs names it.</summary>
