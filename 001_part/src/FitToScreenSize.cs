@@ -17,14 +17,12 @@ public class FitToScreenSize : MonoBehaviour
         // Sprite bounds are in local units before scaling, so dividing the screen width by this
         // gives the x scale; a 2-unit sprite on a 10-unit wide view gets 5.
         float width = target.sprite.bounds.size.x;
-        float height = target.sprite.bounds.size.y;
         float worldScreenHeight = Camera.main.orthographicSize * 2.0f;
         // Orthographic height is twice orthographicSize; width follows from the screen aspect,
         // e.g. size 5 at 1920x1080 gives about 17.8 units.
         float worldScreenWidth = (worldScreenHeight / Screen.height) * Screen.width;
-        float num2 = worldScreenWidth / width;
         var local = transform.localScale;
-        local.x = num2;
+        local.x = worldScreenWidth / width;
         transform.localScale = local;
     }
 

@@ -11,8 +11,7 @@ public static class Epoch {
 	public static int Current() {
 		System.DateTime epochStart = new System.DateTime(2017, 1, 01, 0, 0, 0, System.DateTimeKind.Utc);
 		// The int seconds overflow roughly 68 years after the epoch start.
-		int cur_time = (int)(System.DateTime.UtcNow - epochStart).TotalSeconds;
-		return cur_time;
+		return (int)(System.DateTime.UtcNow - epochStart).TotalSeconds;
 	}
 
 	/// <summary>
@@ -22,10 +21,9 @@ public static class Epoch {
 	/// <param name="t1">T1.</param>
 	public static int SecondsElapsed(int t1) {
 		int t2 = Epoch.Current();
-		// Despite the name, these are seconds. The absolute value keeps a timestamp in the future
-		// positive.
-		int msElapsed = t2 - t1;
-		return Mathf.Abs(msElapsed);
+		// The absolute value keeps a timestamp in the future positive.
+		int secondsElapsed = t2 - t1;
+		return Mathf.Abs(secondsElapsed);
 	}
 
 	/// <summary>
@@ -35,8 +33,8 @@ public static class Epoch {
 	/// <param name="t1">T1.</param>
 	/// <param name="t2">T2.</param>
 	public static int SecondsElapsed(int t1, int t2) {
-		int msElapsed = t1 - t2;
+		int secondsElapsed = t1 - t2;
 		// Argument order does not matter; the result is |t1 - t2|.
-		return Mathf.Abs(msElapsed);
+		return Mathf.Abs(secondsElapsed);
 	}
 }

@@ -188,7 +188,7 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Gets called by NewGameMode if player has died.
+	/// Gets called by StandardGameMode if player has died.
 	/// </summary>
 	public void OnGameOver() {
 		mainMenu.Show(true);
@@ -209,7 +209,7 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Gets called by NewGameMode if a new game has started.
+	/// Gets called by StandardGameMode if a new game has started.
 	/// </summary>
 	public void OnGameStart() {
 		showShop(false);

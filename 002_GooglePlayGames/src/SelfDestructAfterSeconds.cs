@@ -1,17 +1,17 @@
 using UnityEngine;
 
 public class SelfDestructAfterSeconds : MonoBehaviour {
-	private float instatiationTime = 0f;
+	private float instantiationTime = 0f;
 	[SerializeField]
 	private float secondsUntilDestruction = 10;
 
 	void Start() {
-		instatiationTime = Time.time;
+		instantiationTime = Time.time;
 	}
 
 	void Update() {
 		// Scaled time, so time spent at timeScale 0 does not count.
-		if (Time.time > instatiationTime + secondsUntilDestruction) {
+		if (Time.time > instantiationTime + secondsUntilDestruction) {
 			Destroy(gameObject);
 		}
 	}

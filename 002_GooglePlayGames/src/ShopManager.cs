@@ -198,10 +198,10 @@ public class ShopManager : MonoBehaviour {
 			nameLabel.text = nameLabelText.Replace("%name%", ac.getName());
 			// Shows the upgraded value from prefs when one exists, otherwise the prefab default,
 			// with two decimals.
-			maneuveringSpeedLabel.text = maneuveringSpeedText.Replace("%maneuveringSpeed%", PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", ac.GetComponent<PlayerTiltController>().getManeuveringSpeed()).ToString("F" + 2));
-			maxFuelLabel.text = maxFuelText.Replace("%maxFuel%", PlayerPrefs.GetInt(ac.getName() + "_maxFuel", ac.GetComponent<FuelControl>().getMaxFuel()).ToString("F" + 2));
-			fuelConsumptionLabel.text = fuelConsumptionText.Replace("%fuelConsumption%", PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", ac.GetComponent<FuelControl>().getFuelConsumption()).ToString("F" + 2));
-			rateOfFireLabel.text = rateOfFireText.Replace ("%rateOfFire%", PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", ac.GetComponent<WeaponSystem>().getRateOfFire()).ToString("F" + 2));
+			maneuveringSpeedLabel.text = maneuveringSpeedText.Replace("%maneuveringSpeed%", PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", ac.GetComponent<PlayerTiltController>().getManeuveringSpeed()).ToString("F2"));
+			maxFuelLabel.text = maxFuelText.Replace("%maxFuel%", PlayerPrefs.GetInt(ac.getName() + "_maxFuel", ac.GetComponent<FuelControl>().getMaxFuel()).ToString("F2"));
+			fuelConsumptionLabel.text = fuelConsumptionText.Replace("%fuelConsumption%", PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", ac.GetComponent<FuelControl>().getFuelConsumption()).ToString("F2"));
+			rateOfFireLabel.text = rateOfFireText.Replace ("%rateOfFire%", PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", ac.GetComponent<WeaponSystem>().getRateOfFire()).ToString("F2"));
 
 			// Depends on hasBought and canAfford above, so earning money or buying hides the offer
 			// on the next refresh.
@@ -365,24 +365,24 @@ public class ShopManager : MonoBehaviour {
 			BuyableAircraft ac = availableAircrafts[selectedAircraftID];
 			switch (property) {						// increment/decrement current value and save it
 			case "maneuvering speed":
-				float old1 = ac.GetComponent<PlayerTiltController>().getManeuveringSpeed();
-				float new1 = PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", old1) + maneuveringSpeedUpgrade;
-				PlayerPrefs.SetFloat(ac.getName() + "_maneuverSpeed", new1);
+				float oldMS = ac.GetComponent<PlayerTiltController>().getManeuveringSpeed();
+				float newMS = PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", oldMS) + maneuveringSpeedUpgrade;
+				PlayerPrefs.SetFloat(ac.getName() + "_maneuverSpeed", newMS);
 				break;
 			case "max fuel capacity":
-				int old2 = ac.GetComponent<FuelControl>().getMaxFuel();
-				int new2 = PlayerPrefs.GetInt(ac.getName() + "_maxFuel", old2) + maxFuelUpgrade;
-				PlayerPrefs.SetInt(ac.getName() + "_maxFuel", new2);
+				int oldMF = ac.GetComponent<FuelControl>().getMaxFuel();
+				int newMF = PlayerPrefs.GetInt(ac.getName() + "_maxFuel", oldMF) + maxFuelUpgrade;
+				PlayerPrefs.SetInt(ac.getName() + "_maxFuel", newMF);
 				break;
 			case "fuel consumption":
-				float old3 = ac.GetComponent<FuelControl>().getFuelConsumption();
-				float new3 = PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", old3) - fuelConsumptionUpgrade;
-				PlayerPrefs.SetFloat(ac.getName() + "_fuelConsumption", new3);
+				float oldFC = ac.GetComponent<FuelControl>().getFuelConsumption();
+				float newFC = PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", oldFC) - fuelConsumptionUpgrade;
+				PlayerPrefs.SetFloat(ac.getName() + "_fuelConsumption", newFC);
 				break;
 			case "rate of fire":
-				float old4 = ac.GetComponent<WeaponSystem>().getRateOfFire();
-				float new4 = PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", old4) + rateOfFireUpgrade;
-				PlayerPrefs.SetFloat(ac.getName() + "_rateOfFire", new4);
+				float oldROF = ac.GetComponent<WeaponSystem>().getRateOfFire();
+				float newROF = PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", oldROF) + rateOfFireUpgrade;
+				PlayerPrefs.SetFloat(ac.getName() + "_rateOfFire", newROF);
 				break;
 			default:
 				break;
@@ -395,24 +395,24 @@ public class ShopManager : MonoBehaviour {
 		BuyableAircraft ac = availableAircrafts[selectedAircraftID];
 		switch (property) {
 		case "maneuvering speed":
-			float old1 = ac.GetComponent<PlayerTiltController>().getManeuveringSpeed();
-			float new1 = PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", old1);
+			float oldMS = ac.GetComponent<PlayerTiltController>().getManeuveringSpeed();
+			float newMS = PlayerPrefs.GetFloat(ac.getName() + "_maneuverSpeed", oldMS);
 			// The stored steps are counted, rounded as float steps drift slightly: the cap is reached
 			// after maxUpgrades steps, e.g. 5 steps of 0.5 from 2 stop at 4.5.
-			return Mathf.Round((new1 - old1) / maneuveringSpeedUpgrade) < maxUpgrades;
+			return Mathf.Round((newMS - oldMS) / maneuveringSpeedUpgrade) < maxUpgrades;
 		case "max fuel capacity":
-			int old2 = ac.GetComponent<FuelControl>().getMaxFuel();
-			int new2 = PlayerPrefs.GetInt(ac.getName() + "_maxFuel", old2);
-			return new2 < old2 + maxUpgrades * maxFuelUpgrade;
+			int oldMF = ac.GetComponent<FuelControl>().getMaxFuel();
+			int newMF = PlayerPrefs.GetInt(ac.getName() + "_maxFuel", oldMF);
+			return newMF < oldMF + maxUpgrades * maxFuelUpgrade;
 		case "fuel consumption":
-			float old3 = ac.GetComponent<FuelControl>().getFuelConsumption();
-			float new3 = PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", old3);
+			float oldFC = ac.GetComponent<FuelControl>().getFuelConsumption();
+			float newFC = PlayerPrefs.GetFloat(ac.getName() + "_fuelConsumption", oldFC);
 			// Consumption goes down, so the steps are counted the other way round here.
-			return Mathf.Round((old3 - new3) / fuelConsumptionUpgrade) < maxUpgrades;
+			return Mathf.Round((oldFC - newFC) / fuelConsumptionUpgrade) < maxUpgrades;
 		case "rate of fire":
-			float old4 = ac.GetComponent<WeaponSystem>().getRateOfFire();
-			float new4 = PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", old4);
-			return Mathf.Round((new4 - old4) / rateOfFireUpgrade) < maxUpgrades;
+			float oldROF = ac.GetComponent<WeaponSystem>().getRateOfFire();
+			float newROF = PlayerPrefs.GetFloat(ac.getName() + "_rateOfFire", oldROF);
+			return Mathf.Round((newROF - oldROF) / rateOfFireUpgrade) < maxUpgrades;
 		default:
 			return false;
 		}
