@@ -27,8 +27,3 @@ public struct GameManagerReferences
 
     public Explosion explosion;
 }
-
-public enum MessageBoxAction
-{
-	CLOSE
-}
